@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class InputHandler : MonoBehaviour
+{
+    public abstract bool GetButton(int a);
+}
