@@ -300,7 +300,7 @@ namespace UnityEngine
         // Private and inherited methods too.
         internal static void Send(MonoBehaviour m, string message, params object[] args)
         {
-            if (!GameObject.scene.Contains(m.gameObject) || !m.gameObject.components.Contains(m))
+            if (!Alive(m))
                 return;
             for (Type t = m.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
             {
@@ -315,11 +315,16 @@ namespace UnityEngine
 
         internal static void Resume(MonoBehaviour m, IEnumerator routine)
         {
-            if (GameObject.scene.Contains(m.gameObject) && routine.MoveNext())
+            if (Alive(m) && routine.MoveNext())
             {
                 WaitForSeconds wait = routine.Current as WaitForSeconds;
                 Later(wait == null ? step : wait.seconds, delegate { Resume(m, routine); });
             }
+        }
+
+        static bool Alive(MonoBehaviour m)
+        {
+            return GameObject.scene.Contains(m.gameObject) && m.gameObject.components.Contains(m);
         }
 
         static void Physics()
