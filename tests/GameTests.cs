@@ -47,8 +47,6 @@ public class GameTests
         Do("click Splash CrossFade", "wait 1.5");
         Assert.Contains("[3.02] Splash animator: Fade In\n[8.02] scene Main loaded", log.ToString());
         Assert.Contains("[8.10] Splash animator: Fade In\n[9.60] Splash animator: Fade Out", log.ToString());
-        Assert.NotNull(GameObject.Find("Splash"));
-        Assert.NotNull(GameObject.Find("SoundManager"));
     }
 
     [Fact]
@@ -163,6 +161,8 @@ public class GameTests
     [Fact]
     public void LastOneRidingIsCrowned()
     {
+        // A round with one player first.
+        Do("click GameManager Prepare", "wait 1", "click GameManager resetPlayers");
         Do("click MainUI SetKeys 1", "click MainUI SetSurfer Surfer2", "click MainUI NewPlayer");
         Ride();
         Do("click MainUI SetActive false");

@@ -70,8 +70,7 @@ public class GameManager : MonoBehaviour
         Debug.Log("Game Started with " + playersAlive + " players");
         inPlay = true;
 
-        if (playersAlive == 1)
-            single = true;
+        single = playersAlive == 1;
     }
 
     public void Prepare()
