@@ -24,7 +24,7 @@ public abstract class Surfer : MonoBehaviour
     float jumpSize = 1;
 
     int drag = 1;
-    int breakPower = 4;
+    int brakePower = 4;
     
     public void Eliminate()
     {
@@ -84,7 +84,7 @@ public abstract class Surfer : MonoBehaviour
             }
             if (handler.GetButton(3))
             {
-                rgd.drag = breakPower;
+                rgd.drag = brakePower;
             }
             else
             {
