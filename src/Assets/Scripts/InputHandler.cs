@@ -2,5 +2,5 @@ using UnityEngine;
 
 public abstract class InputHandler : MonoBehaviour
 {
-    public abstract bool GetButton(int a);
+    public abstract bool GetButton(int key);
 }
